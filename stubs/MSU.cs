@@ -1,5 +1,6 @@
 // Working replacement for Moonstorm Shared Utils (MSU): only the members that the plugin uses.
 using System.Collections.Generic;
+using System.IO;
 using BepInEx;
 
 namespace MSU
@@ -11,6 +12,8 @@ namespace MSU
 
         public static void AddLanguageFilesFromMod(BaseUnityPlugin plugin, string folderName)
         {
+            string folder = Path.Combine(Path.GetDirectoryName(plugin.GetType().Assembly.Location), folderName);
+            RegisteredFiles.AddRange(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
         }
     }
 
