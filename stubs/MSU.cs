@@ -1,6 +1,7 @@
 // Working replacement for Moonstorm Shared Utils (MSU): only the members that the plugin uses.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using BepInEx;
 
 namespace MSU
@@ -31,7 +32,7 @@ namespace MSU
     {
         private static string FormatString(string token, string value, FormatTokenAttribute[] formattingArray)
         {
-            return value;
+            return string.Format(value, formattingArray.Select(attribute => attribute.Value).ToArray());
         }
     }
 }
