@@ -15,8 +15,8 @@ public sealed class StarstormLanguageBridge : BaseUnityPlugin
         {
             // Passing false makes a missing type return null instead of throwing, so the patch is
             // skipped with a warning.
-            Type loader = typeof(LanguageFileLoader).Assembly.GetType("MSU.FormatTokenManager", false);
-            MethodInfo format = loader?.GetMethod("FormatString", BindingFlags.Static | BindingFlags.NonPublic);
+            Type formatTokenManager = typeof(LanguageFileLoader).Assembly.GetType("MSU.FormatTokenManager", false);
+            MethodInfo format = formatTokenManager?.GetMethod("FormatString", BindingFlags.Static | BindingFlags.NonPublic);
             MethodInfo repair = typeof(StarstormLanguageBridge).GetMethod(nameof(RepairTranquilizerIndex), BindingFlags.Static | BindingFlags.NonPublic);
             if (format != null && repair != null)
             {
