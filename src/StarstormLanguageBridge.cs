@@ -17,7 +17,7 @@ public sealed class StarstormLanguageBridge : BaseUnityPlugin
             // skipped with a warning.
             Type formatTokenManager = typeof(LanguageFileLoader).Assembly.GetType("MSU.FormatTokenManager", false);
             MethodInfo format = formatTokenManager?.GetMethod("FormatString", BindingFlags.Static | BindingFlags.NonPublic);
-            MethodInfo repair = typeof(StarstormLanguageBridge).GetMethod(nameof(RepairTranquilizerIndex), BindingFlags.Static | BindingFlags.NonPublic);
+            MethodInfo repair = typeof(StarstormLanguageBridge).GetMethod(nameof(RepairTokenFormatting), BindingFlags.Static | BindingFlags.NonPublic);
             if (format != null && repair != null)
             {
                 // The prefix runs before FormatString, and because value and formattingArray are
@@ -39,7 +39,7 @@ public sealed class StarstormLanguageBridge : BaseUnityPlugin
     /// Harmony matches prefix parameters to the patched method's parameters by name, so these names
     /// must stay as they are.
     /// </summary>
-    private static void RepairTranquilizerIndex(string token, ref string value, ref FormatTokenAttribute[] formattingArray)
+    private static void RepairTokenFormatting(string token, ref string value, ref FormatTokenAttribute[] formattingArray)
     {
         // Dropping the null first entry moves the remaining attribute to index 0, so a two-entry
         // array becomes one entry.
